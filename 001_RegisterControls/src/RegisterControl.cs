@@ -69,6 +69,39 @@ namespace RegisterControls
                 SetDataToHardware(this);
         }
 
+        /// <summary>
+        /// The setter replaces every handler of SetDataToHardware rather than combining with them,
+        /// so only the last assigned handler is called.
+        /// </summary>
+        public OnSetDataToHardwareHandler SetDataToHardwareEvent
+        {
+            get { return SetDataToHardware; }
+            set { SetDataToHardware = value; }
+        }
+
+        public OnGetDataFromHardwareHandler GetDataFromHardwareEvent
+        {
+            get { return GetDataFromHardware; }
+            set { GetDataFromHardware = value; }
+        }
+
+        protected string testRegisterIndex;
+
+        public Button ButtonWrite
+        {
+            get { return btnWrite; }
+        }
+
+        public Button ButtonRead
+        {
+            get { return btnRead; }
+        }
+
+        public Button ButtonRead2
+        {
+            get { return btnRead2; }
+        }
+
         private bool buttonWriteEnabled = true;
 
         public bool ButtonWriteEnabled

@@ -48,7 +48,7 @@ namespace USB2AnyControls
             TiMode = true;
         }
 
-        private EMappingType registerMapping = EMappingType.eREGMAP128_8BitDataValue;
+        private EMappingType registerMapping = EMappingType.eTPS65132;
         public EMappingType RegisterMappingType
         {
             get { return registerMapping; }
@@ -106,11 +106,11 @@ namespace USB2AnyControls
                     regval = Read(device, sender.Address);
                 i2cData.setDisplayValue(sender.Device, sender.Address, regval);
 
-                if (memory == RegisterControl.EMemorySelector.eMEMORY_DAC)
+                if (memory == RegisterControl.EMemorySelector.eReadFromDac)
                 {
                     i2cData.setDACValue(sender.Device, sender.Address, regval);
                 }
-                else if (memory == RegisterControl.EMemorySelector.eMEMORY_NVM)
+                else if (memory == RegisterControl.EMemorySelector.eReadFromEEPROM)
                 {
                     i2cData.setEEPROMValue(sender.Device, sender.Address, regval);
                 }
@@ -307,7 +307,7 @@ namespace USB2AnyControls
             DataTable regmap;
             // The table used depends on both the mapping type and TiMode. It must stay in step
             // with the choice made in writeAllToDAC.
-            if (registerMapping == EMappingType.eREGMAP128_8BitDataValue)
+            if (registerMapping == EMappingType.eTPS65132)
             {
                 regmap = TiMode ? i2cData.DataSet.RegisterMapFull : i2cData.DataSet.RegisterMapCustomer;
             }
@@ -323,11 +323,11 @@ namespace USB2AnyControls
                     int device;
                     if (row.Device == -1) device = (int)i2CAddressPrimary.Value; else device = row.Device;
                     int ctladdr = primaryControlRegister;
-                    int ctldata = primaryCRValues[(int)RegisterControl.EMemorySelector.eMEMORY_DAC];
+                    int ctldata = primaryCRValues[(int)RegisterControl.EMemorySelector.eReadFromDac];
                     if (i2CAddressSecondary.Visible && device == (int)i2CAddressSecondary.Value)
                     {
                         ctladdr = secondaryControlRegister;
-                        ctldata = secondaryCRValues[(int)RegisterControl.EMemorySelector.eMEMORY_DAC];
+                        ctldata = secondaryCRValues[(int)RegisterControl.EMemorySelector.eReadFromDac];
                     }
                     if (primaryControlRegister != -1)
                         regval = ReadSpecial(device, row.Address, ctladdr, ctldata);
@@ -354,7 +354,7 @@ namespace USB2AnyControls
         public void writeAllToDAC()
         {
             DataTable regmap;
-            if (registerMapping == EMappingType.eREGMAP128_8BitDataValue)
+            if (registerMapping == EMappingType.eTPS65132)
             {
                 regmap = TiMode ? i2cData.DataSet.RegisterMapFull : i2cData.DataSet.RegisterMapCustomer;
             }
@@ -399,11 +399,11 @@ namespace USB2AnyControls
                     int device;
                     if (row.Device == -1) device = (int)i2CAddressPrimary.Value; else device = row.Device;
                     int ctladdr = primaryControlRegister;
-                    int ctldata = primaryCRValues[(int)RegisterControl.EMemorySelector.eMEMORY_NVM];
+                    int ctldata = primaryCRValues[(int)RegisterControl.EMemorySelector.eReadFromEEPROM];
                     if (i2CAddressSecondary.Visible && device == (int)i2CAddressSecondary.Value)
                     {
                         ctladdr = secondaryControlRegister;
-                        ctldata = secondaryCRValues[(int)RegisterControl.EMemorySelector.eMEMORY_NVM];
+                        ctldata = secondaryCRValues[(int)RegisterControl.EMemorySelector.eReadFromEEPROM];
                     }
                     if (primaryControlRegister != -1)
                         regval = ReadSpecial(device, row.Address, ctladdr, ctldata);
