@@ -93,6 +93,9 @@ namespace USB2AnyControls
                 case ReturnMessage.NoDevices:
                     msg = "No USB2Any device found";
                     break;
+                case ReturnMessage.TooManyDevices:
+                    msg = "More than one USB2Any device found";
+                    break;
                 case ReturnMessage.CouldNotGetSerial:
                     msg = "Could not get serial number of USB2Any device";
                     break;
@@ -171,8 +174,6 @@ namespace USB2AnyControls
                 }
                 else
                 {
-                    // TooManyDevices has no text in getReturnMessage, so getLastErrorMessage
-                    // returns an empty string for it.
                     errorMessage = ReturnMessage.TooManyDevices;
                     return result;
                 }
