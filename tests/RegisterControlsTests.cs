@@ -103,6 +103,16 @@ public class Register8BitTests
     }
 
     [Fact]
+    public void FewerBitNamesStillLeaveTheInactiveBitsLocked()
+    {
+        Register8Bit register = new Register8Bit { BitNames = new Collection<string> { "EN", "MODE" } };
+        register.ActiveBits = new Collection<bool> { true, true, true, true, true, true, true, false };
+        register.Value = 0xFF;
+        Ui.Click(Ui.Find<Bit>(register, "bit7"), "buttonBit");
+        Assert.Equal(0x7F, register.Value);
+    }
+
+    [Fact]
     public void RegisterNameShowsTheAddressWhenAsked()
     {
         Register8Bit register = new Register8Bit { Address = 0x1A, RegisterName = "Gain" };
@@ -147,6 +157,27 @@ public class RegisterFunctionSelectTests
         Assert.Equal(0, changes);
         Assert.Equal(1, select.Value);
     }
+
+    [Fact]
+    public void ARegisterValueSelectsAgainAfterAPick()
+    {
+        RegisterFunctionSelect select = new RegisterFunctionSelect { BitLSB = 2, BitMSB = 3 };
+        select.Functions = new Collection<string> { "Off", "Standby", "Normal", "Boost" };
+        AssertZeroSelectsAgainAfterAPick(select, "Off");
+    }
+
+    /// <summary>
+    /// Sets the register to 0, picks the third entry as a user does, then sets 0 again.
+    /// </summary>
+    public static void AssertZeroSelectsAgainAfterAPick(RegisterControl control, string firstEntry)
+    {
+        control.Value = 0;
+        ComboBox box = Ui.Find<ComboBox>(control, "comboBoxFunctionSelect");
+        box.SelectedIndex = 2;
+        control.Value = 0;
+        Assert.Equal(firstEntry, box.Text);
+        Assert.Equal(0, control.Value);
+    }
 }
 
 public class RegisterFunctionSelectCalculateTests
@@ -174,6 +205,13 @@ public class RegisterFunctionSelectCalculateTests
         Assert.Equal(3.75f, calculate.RealValue);
         calculate.MaxSteps = 2;
         Assert.Equal(-1, box.SelectedIndex);
+    }
+
+    [Fact]
+    public void ARegisterValueSelectsAgainAfterAPick()
+    {
+        RegisterFunctionSelectCalculate calculate = new RegisterFunctionSelectCalculate { MinVal = 0, MaxVal = 3, MaxSteps = 3, Factor = 1, Appendix = "V" };
+        RegisterFunctionSelectTests.AssertZeroSelectsAgainAfterAPick(calculate, "0.00 V");
     }
 }
 
@@ -233,6 +271,14 @@ public class RegisterTrackBarTests
         Assert.Equal(Color.Red, Ui.Enter(trackBar, "textBoxRegVal", "G").BackColor);
         Assert.Equal(Color.Red, Ui.Enter(trackBar, "textBoxDisplayVal", "volts").BackColor);
         Assert.Equal(2, trackBar.Value);
+    }
+
+    [Fact]
+    public void RealValueMatchesTheShownValueWithoutMaxSteps()
+    {
+        RegisterTrackBar trackBar = new RegisterTrackBar { MinVal = 0, MaxVal = 31, Value = 10 };
+        Assert.Equal("10.0", Ui.Find<TextBox>(trackBar, "textBoxDisplayVal").Text);
+        Assert.Equal(10f, trackBar.RealValue);
     }
 
 }

@@ -456,7 +456,7 @@ namespace RegisterControls
                 activeBits = value;
                 // Disabling a toggle only blocks user clicks. The bit is cleared from value on the
                 // next updateBitsRepresentation call.
-                for (int i = 0; i < bitNames.Count; i++)
+                for (int i = 0; i < activeBits.Count; i++)
                 {
                     register[i].Enabled = activeBits[i];
                 }

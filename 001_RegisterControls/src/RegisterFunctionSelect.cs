@@ -225,6 +225,7 @@ namespace RegisterControls
 
         private void comboBoxFunctionSelect_SelectedIndexChanged(object sender, EventArgs e)
         {
+            maskedValue = comboBoxFunctionSelect.SelectedIndex << bitLSB;
             FireValueChangedEvent();
         }
     }

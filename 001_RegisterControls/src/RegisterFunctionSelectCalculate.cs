@@ -153,6 +153,7 @@ namespace RegisterControls
 
         private void comboBoxFunctionSelect_SelectedIndexChanged(object sender, EventArgs e)
         {
+            maskedValue = comboBoxFunctionSelect.SelectedIndex << bitLSB;
             if (!blockEvent)
                 FireValueChangedEvent();
         }

@@ -363,7 +363,7 @@ namespace RegisterControls
         {
             get
             {
-                return minVal + mediaSliderReg.Value * ((maxVal - minVal) / maxSteps);
+                return minVal + mediaSliderReg.Value * ((maxVal - minVal) / (mediaSliderReg.Maximum - mediaSliderReg.Minimum));
             }
         }
 
