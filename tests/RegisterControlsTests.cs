@@ -169,7 +169,7 @@ public class RegisterFunctionSelectTests
     /// <summary>
     /// Sets the register to 0, picks the third entry as a user does, then sets 0 again.
     /// </summary>
-    public static void AssertZeroSelectsAgainAfterAPick(RegisterControl control, string firstEntry)
+    internal static void AssertZeroSelectsAgainAfterAPick(RegisterControl control, string firstEntry)
     {
         control.Value = 0;
         ComboBox box = Ui.Find<ComboBox>(control, "comboBoxFunctionSelect");
@@ -212,6 +212,14 @@ public class RegisterFunctionSelectCalculateTests
     {
         RegisterFunctionSelectCalculate calculate = new RegisterFunctionSelectCalculate { MinVal = 0, MaxVal = 3, MaxSteps = 3, Factor = 1, Appendix = "V" };
         RegisterFunctionSelectTests.AssertZeroSelectsAgainAfterAPick(calculate, "0.00 V");
+    }
+
+    [Fact]
+    public void ValueReadsBackTheFieldsRegisterBits()
+    {
+        RegisterFunctionSelectCalculate calculate = new RegisterFunctionSelectCalculate { BitLSB = 2, BitMSB = 3, MinVal = 0, MaxVal = 3, MaxSteps = 3, Factor = 1 };
+        calculate.Value = 0xB6;
+        Assert.Equal(0x04, calculate.Value);
     }
 }
 

@@ -95,13 +95,17 @@ namespace RegisterControls
                     maskedValue = value & bitmask;
                     // Shifts the field down to an index, e.g. BitLSB 2, BitMSB 3, value 0xB6: 0xB6
                     // & 0x0C = 0x04, index 1.
+                    // The selection raises ValueChanged once, below, not again from its handler.
+                    blockEvent = true;
                     comboBoxFunctionSelect.SelectedIndex = (maskedValue >> bitLSB);
+                    blockEvent = false;
                     FireValueChangedEvent();
                 }
             }
         }
 
         private int maskedValue = -1;
+        private bool blockEvent = false;
 
         /// <summary>
         /// Set or get the memory locaton of the control (register, EEPROM)
@@ -226,7 +230,8 @@ namespace RegisterControls
         private void comboBoxFunctionSelect_SelectedIndexChanged(object sender, EventArgs e)
         {
             maskedValue = comboBoxFunctionSelect.SelectedIndex << bitLSB;
-            FireValueChangedEvent();
+            if (!blockEvent)
+                FireValueChangedEvent();
         }
     }
 }

@@ -39,7 +39,9 @@ namespace RegisterControls
         {
             get
             {
-                return comboBoxFunctionSelect.Items.Count > 0 ? comboBoxFunctionSelect.SelectedIndex : -1;
+                // The selected index in the field's register bits, the form the setter takes: after
+                // Value = 0xB6 with BitLSB 2 and BitMSB 3 it reads 0x04.
+                return comboBoxFunctionSelect.Items.Count > 0 ? comboBoxFunctionSelect.SelectedIndex << bitLSB : -1;
             }
             set
             {
@@ -49,7 +51,10 @@ namespace RegisterControls
                 if ((value & bitmask) != maskedValue)
                 {
                     maskedValue = value & bitmask;
+                    // The selection raises ValueChanged once, below, not again from its handler.
+                    blockEvent = true;
                     comboBoxFunctionSelect.SelectedIndex = (maskedValue >> bitLSB);
+                    blockEvent = false;
                     FireValueChangedEvent();
                 }
             }

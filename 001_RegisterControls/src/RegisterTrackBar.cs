@@ -147,6 +147,7 @@ namespace RegisterControls
 			{
 				manualUpdateEnabled = value;
 				buttonGet.Enabled = manualUpdateEnabled;
+				buttonGet2.Enabled = manualUpdateEnabled;
 				buttonSet.Enabled = manualUpdateEnabled;
 			}
 			get 
