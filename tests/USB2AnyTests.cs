@@ -84,7 +84,7 @@ public class USB2ANYTests : IDisposable
         int rc = adapter.writeI2CRegister(0x80, 0, 1);
         Assert.True(rc < 0);
         Assert.Equal("Error accessing I2C Device", adapter.getLastErrorMessage());
-        Assert.StartsWith("An error occured: " + rc + " (", adapter.getLastErrorMessage(true));
+        Assert.Equal("An error occured: " + rc + " (I2C device did not acknowledge)", adapter.getLastErrorMessage(true));
         Assert.True(adapter.readI2CRegister(0x80, 0) < 0);
     }
 }
@@ -163,6 +163,17 @@ public class USB2AnyControlTests : IDisposable
         return register;
     }
 
+    /// <summary>
+    /// A drop-down on bits 2 and 3 of register 0x03.
+    /// </summary>
+    RegisterFunctionSelect HostedMode()
+    {
+        RegisterFunctionSelect mode = new RegisterFunctionSelect { Address = 0x03, BitLSB = 2, BitMSB = 3 };
+        mode.Functions = new Collection<string> { "Off", "Standby", "Normal", "Boost" };
+        panel.RegisterControls.Add(mode);
+        return mode;
+    }
+
     [Fact]
     public void InitShowsTheAttachedAdapterAndCloseClearsIt()
     {
@@ -221,9 +232,7 @@ public class USB2AnyControlTests : IDisposable
     public void HostedControlsWriteReadAndMergeTheirRegister()
     {
         Register8Bit config = Hosted(0x03);
-        RegisterFunctionSelect mode = new RegisterFunctionSelect { Address = 0x03, BitLSB = 2, BitMSB = 3 };
-        mode.Functions = new Collection<string> { "Off", "Standby", "Normal", "Boost" };
-        panel.RegisterControls.Add(mode);
+        RegisterFunctionSelect mode = HostedMode();
         panel.InitUSB2Any();
 
         config.Value = 0x5A;
@@ -279,6 +288,10 @@ public class USB2AnyControlTests : IDisposable
         Assert.Equal(0x77, secondary.Value);
         Assert.Equal(0x11, panel.Read(0x3E, 0xFE));
         Assert.Equal(0xEE, panel.Read(0x3E, 0xFF));
+
+        panel.PrimaryControlRegister = -1;
+        Ui.Click(secondary, "buttonGet");
+        Assert.Equal(0x10, panel.Read(0x3E, 0xFE));
     }
 
     [Fact]
@@ -333,6 +346,12 @@ public class USB2AnyControlTests : IDisposable
         panel.Registers.setDisplayValue(-1, 0x01, 0x44);
         panel.updateControlsFromMap();
         Assert.Equal(0x44, first.Value);
+
+        HostedMode();
+        panel.Registers.setDisplayValue(-1, 0x03, 0xC6);
+        panel.AutomaticUpdate = true;
+        panel.updateControlsFromMap();
+        Assert.Equal(0xC6, panel.Read(Primary, 0x03));
         Assert.Empty(errors);
     }
 

@@ -336,10 +336,13 @@ namespace USB2AnyControls {
                     val = 8;
                     break;
                 }
-                // The value is assigned only after a successful parse, so text that throws leaves
+                // The value is assigned only after a parse to a 7-bit address, so other text leaves
                 // it unchanged; on success the text is not reformatted.
                 try {
-                    value = Convert.ToInt32( textBoxValue.Text, val );
+                    int address = Convert.ToInt32( textBoxValue.Text, val );
+                    if ( address < 0 || address > 127 )
+                        throw new OverflowException();
+                    value = address;
                     updateBitsRepresentation();
                 } catch ( Exception ) {
                     textBoxValue.BackColor = Color.Red;

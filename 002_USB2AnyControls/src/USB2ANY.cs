@@ -44,7 +44,7 @@ namespace USB2AnyControls
         static extern int u2aGetSerialNumber(int index, byte[] serial);
 
         [DllImport("USB2ANY.dll")]
-        static extern String u2aGetStatusText(int code, byte[] buffer, int bufsize);
+        static extern IntPtr u2aGetStatusText(int code, byte[] buffer, int bufsize);
 
         [DllImport("USB2ANY.dll")]
         static extern int u2aOpen(byte[] serial);
@@ -115,7 +115,7 @@ namespace USB2AnyControls
                     // Uses lastError from the most recent call that stored it; a null buffer with
                     // size 0 asks the driver for its text as the return value.
                     msg = "An error occured: " + this.lastError + " (" +
-                    USB2ANY.u2aGetStatusText(this.lastError, null, 0) + ")";
+                    Marshal.PtrToStringAnsi(USB2ANY.u2aGetStatusText(this.lastError, null, 0)) + ")";
                     break;
                 case ReturnMessage.I2CError:
                     msg = "Error accessing I2C Device";
@@ -139,9 +139,9 @@ namespace USB2AnyControls
             {
                 // Find the USB2ANY devices
                 int result = u2aFindControllers();
-                // Only a count of exactly one leads to opening a device. Zero, more than one, or a
-                // negative count from u2aFindControllers all return without opening, and the raw
-                // count is passed back to the caller.
+                // Only a count of exactly one leads to opening a device. Zero or more than one
+                // return without opening, and the raw count is passed back to the caller; a
+                // negative failure code from u2aFindControllers is kept in lastError and gives -1.
                 if (result == 1)	// exactly one device found, this is usual
                 {
                     int index = 0;
@@ -171,6 +171,12 @@ namespace USB2AnyControls
                 {
                     errorMessage = ReturnMessage.NoDevices;
                     return 0;
+                }
+                else if (result < 0) // the search itself failed
+                {
+                    lastError = result;
+                    errorMessage = ReturnMessage.Error;
+                    return -1;
                 }
                 else
                 {

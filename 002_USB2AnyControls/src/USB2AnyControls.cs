@@ -96,11 +96,9 @@ namespace USB2AnyControls
                     ctldata = secondaryCRValues[(int)memory];
                 }
 
-                // The choice between ReadSpecial and Read depends only on primaryControlRegister.
-                // A secondary device is never read without a control write while a primary control
-                // register is set, and it is never read with one while the primary control
-                // register is -1.
-                if (primaryControlRegister != -1)
+                // The choice between ReadSpecial and Read follows the chosen device's control
+                // register: a device whose control register is -1 is read plainly.
+                if (ctladdr != -1)
                     regval = ReadSpecial(device, sender.Address, ctladdr, ctldata);
                 else
                     regval = Read(device, sender.Address);
@@ -131,9 +129,9 @@ namespace USB2AnyControls
                 int device;
                 if (sender.Device == -1) device = (int)i2CAddressPrimary.Value; else device = sender.Device;
                 int err = usb2any.writeI2CRegister(device, sender.Address, sender.Value);
-                // The DAC copy is updated even when the write fails, so after an error it may no
-                // longer match the hardware.
-                i2cData.setDACValue(sender.Device, sender.Address, sender.Value);
+                // The DAC copy follows the hardware, so it is updated only when the write succeeds.
+                if (err == 0)
+                    i2cData.setDACValue(sender.Device, sender.Address, sender.Value);
                 if (err != 0)
                 {
                     if (TiMode)
@@ -185,10 +183,11 @@ namespace USB2AnyControls
                 if (sender.Device == -1) device = (int)i2CAddressPrimary.Value; else device = sender.Device;
                 int data = i2cData.getDisplayValue(sender.Device, sender.Address);
                 // With AutomaticUpdate, the whole merged register is written, not just the changed
-                // field. As in the explicit write path, the DAC copy is updated before the write's
-                // result is known.
-                i2cData.setDACValue(sender.Device, sender.Address, data);
+                // field. As in the explicit write path, the DAC copy is updated only when the write
+                // succeeds.
                 int err = usb2any.writeI2CRegister(device, sender.Address, data);
+                if (err == 0)
+                    i2cData.setDACValue(sender.Device, sender.Address, data);
                 if (err != 0)
                 {
                     if (TiMode)
@@ -329,7 +328,7 @@ namespace USB2AnyControls
                         ctladdr = secondaryControlRegister;
                         ctldata = secondaryCRValues[(int)RegisterControl.EMemorySelector.eReadFromDac];
                     }
-                    if (primaryControlRegister != -1)
+                    if (ctladdr != -1)
                         regval = ReadSpecial(device, row.Address, ctladdr, ctldata);
                     else
                         regval = Read(device, row.Address);
@@ -405,7 +404,7 @@ namespace USB2AnyControls
                         ctladdr = secondaryControlRegister;
                         ctldata = secondaryCRValues[(int)RegisterControl.EMemorySelector.eReadFromEEPROM];
                     }
-                    if (primaryControlRegister != -1)
+                    if (ctladdr != -1)
                         regval = ReadSpecial(device, row.Address, ctladdr, ctldata);
                     else
                         regval = Read(device, row.Address);
@@ -465,14 +464,14 @@ namespace USB2AnyControls
             {
                 rc.Value = i2cData.getDisplayValue(rc.Device, rc.Address);
 
-                // The write uses the value read back from the control, so any conversion done by
-                // the Value setter is what gets written.
+                // The write uses the register's display value once the control has taken it, so a
+                // field control writes its whole merged register, not its own field.
                 if (AutomaticUpdate)
                 {
                     int baseDevice = i2CAddressPrimary.Value;
                     int device = baseDevice;
                     if (rc.Device != -1) device = rc.Device;
-                    int err = usb2any.writeI2CRegister(device, rc.Address, rc.Value);
+                    int err = usb2any.writeI2CRegister(device, rc.Address, i2cData.getDisplayValue(rc.Device, rc.Address));
                     if (err != 0)
                         FireErrorMessageEvent(usb2any.getLastErrorMessage());
                 }

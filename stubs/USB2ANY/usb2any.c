@@ -55,10 +55,9 @@ int u2aGetSerialNumber(int index, unsigned char *serial)
     return index;
 }
 
-char *u2aGetStatusText(int code, char *buffer, int bufsize)
+const char *u2aGetStatusText(int code, char *buffer, int bufsize)
 {
     const char *text;
-    char *result;
     switch (code)
     {
     case 0: text = "No error"; break;
@@ -69,10 +68,8 @@ char *u2aGetStatusText(int code, char *buffer, int bufsize)
     }
     if (buffer != NULL && bufsize > 0)
         snprintf(buffer, bufsize, "%s", text);
-    /* The caller frees the returned text. */
-    result = malloc(strlen(text) + 1);
-    strcpy(result, text);
-    return result;
+    /* The returned text stays the driver's own; the caller must not free it. */
+    return text;
 }
 
 int u2aOpen(unsigned char *serial)
