@@ -130,8 +130,6 @@ namespace USB2AnyControls
                 if (sender.Device == -1) device = (int)i2CAddressPrimary.Value; else device = sender.Device;
                 int err = usb2any.writeI2CRegister(device, sender.Address, sender.Value);
                 // The DAC copy follows the hardware, so it is updated only when the write succeeds.
-                if (err == 0)
-                    i2cData.setDACValue(sender.Device, sender.Address, sender.Value);
                 if (err != 0)
                 {
                     if (TiMode)
@@ -139,6 +137,8 @@ namespace USB2AnyControls
                     else
                         FireErrorMessageEvent(usb2any.getLastErrorMessage());
                 }
+                else
+                    i2cData.setDACValue(sender.Device, sender.Address, sender.Value);
             }
             else
             {
@@ -186,8 +186,6 @@ namespace USB2AnyControls
                 // field. As in the explicit write path, the DAC copy is updated only when the write
                 // succeeds.
                 int err = usb2any.writeI2CRegister(device, sender.Address, data);
-                if (err == 0)
-                    i2cData.setDACValue(sender.Device, sender.Address, data);
                 if (err != 0)
                 {
                     if (TiMode)
@@ -195,6 +193,8 @@ namespace USB2AnyControls
                     else
                         FireErrorMessageEvent(usb2any.getLastErrorMessage());
                 }
+                else
+                    i2cData.setDACValue(sender.Device, sender.Address, data);
             }
         }
         
