@@ -113,8 +113,7 @@ namespace RegisterControls
             /// </summary>
             public new DataRowRegisterMap NewRow()
             {
-                DataRowRegisterMap r = (DataRowRegisterMap)base.NewRow();
-                return r;
+                return (DataRowRegisterMap)base.NewRow();
             }
 
             

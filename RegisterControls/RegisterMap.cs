@@ -16,8 +16,7 @@ namespace RegisterControls
     public class RegisterMap : System.ComponentModel.Component
     {
         private EMappingType mappingType;
-        private string defaultRegisterMap
-            ;
+        private string defaultRegisterMap;
         /// <summary> 
         /// Required designer variable.
         /// </summary>

@@ -81,7 +81,7 @@ namespace USB2AnyControls
                 int device;
                 // A device value of -1 in a control or map row means "use the primary address
                 // currently shown". The map itself stays keyed by -1, not by the resolved address.
-                if (sender.Device == -1) device = (int)i2CAddressPrimary.Value; else device = sender.Device;
+                if (sender.Device == -1) device = i2CAddressPrimary.Value; else device = sender.Device;
                 int ctladdr = primaryControlRegister;
                 // primaryCRValues is indexed by the memory selector's integer value, so this list
                 // needs an entry for every selector used. An empty list throws here on the first
@@ -90,7 +90,7 @@ namespace USB2AnyControls
                 // A device counts as secondary only while the secondary address selector is
                 // visible and its address equals the resolved device. If both selectors hold the
                 // same address, the secondary control register and values win.
-                if (i2CAddressSecondary.Visible && device == (int)i2CAddressSecondary.Value)
+                if (i2CAddressSecondary.Visible && device == i2CAddressSecondary.Value)
                 {
                     ctladdr = secondaryControlRegister;
                     ctldata = secondaryCRValues[(int)memory];
@@ -127,7 +127,7 @@ namespace USB2AnyControls
             if (Connected == true)
             {
                 int device;
-                if (sender.Device == -1) device = (int)i2CAddressPrimary.Value; else device = sender.Device;
+                if (sender.Device == -1) device = i2CAddressPrimary.Value; else device = sender.Device;
                 int err = usb2any.writeI2CRegister(device, sender.Address, sender.Value);
                 // The DAC copy follows the hardware, so it is updated only when the write succeeds.
                 if (err != 0)
@@ -157,12 +157,12 @@ namespace USB2AnyControls
                 RegisterFunctionSelect rfs = (RegisterFunctionSelect)sender;
                 int regval = i2cData.getDisplayValue(sender.Device, sender.Address);
                 regval &= ~rfs.BitMask;
-                regval |= (((RegisterControl)rfs).Value << rfs.BitLSB) & rfs.BitMask;
-                i2cData.setDisplayValue((int)sender.Device, (int)sender.Address, regval);
+                regval |= (rfs.Value << rfs.BitLSB) & rfs.BitMask;
+                i2cData.setDisplayValue(sender.Device, sender.Address, regval);
             }
             else
             {
-                i2cData.setDisplayValue((int)sender.Device, (int)sender.Address, (int)sender.Value);
+                i2cData.setDisplayValue(sender.Device, sender.Address, sender.Value);
             }
 
             // Other controls that share this device and address are refreshed from the merged
@@ -180,7 +180,7 @@ namespace USB2AnyControls
             if (AutomaticUpdate)
             {
                 int device;
-                if (sender.Device == -1) device = (int)i2CAddressPrimary.Value; else device = sender.Device;
+                if (sender.Device == -1) device = i2CAddressPrimary.Value; else device = sender.Device;
                 int data = i2cData.getDisplayValue(sender.Device, sender.Address);
                 // With AutomaticUpdate, the whole merged register is written, not just the changed
                 // field. As in the explicit write path, the DAC copy is updated only when the write
@@ -320,10 +320,10 @@ namespace USB2AnyControls
                 if (Connected)
                 {
                     int device;
-                    if (row.Device == -1) device = (int)i2CAddressPrimary.Value; else device = row.Device;
+                    if (row.Device == -1) device = i2CAddressPrimary.Value; else device = row.Device;
                     int ctladdr = primaryControlRegister;
                     int ctldata = primaryCRValues[(int)RegisterControl.EMemorySelector.eReadFromDac];
-                    if (i2CAddressSecondary.Visible && device == (int)i2CAddressSecondary.Value)
+                    if (i2CAddressSecondary.Visible && device == i2CAddressSecondary.Value)
                     {
                         ctladdr = secondaryControlRegister;
                         ctldata = secondaryCRValues[(int)RegisterControl.EMemorySelector.eReadFromDac];
@@ -366,7 +366,7 @@ namespace USB2AnyControls
                 if (Connected)
                 {
                     int device;
-                    if (row.Device == -1) device = (int)i2CAddressPrimary.Value; else device = row.Device;
+                    if (row.Device == -1) device = i2CAddressPrimary.Value; else device = row.Device;
                     int err = usb2any.writeI2CRegister(device, row.Address, row.DisplayValue);
                     if (err != 0)
                     {
@@ -389,17 +389,17 @@ namespace USB2AnyControls
         public void readAllFromEEPROM()
         {
             // This always uses the 128 x 8-bit tables, whatever the mapping type.
-            DataTable regmap = TiMode ? i2cData.DataSet.RegisterMapFull : i2cData.DataSet.RegisterMapCustomer; ;
+            DataTable regmap = TiMode ? i2cData.DataSet.RegisterMapFull : i2cData.DataSet.RegisterMapCustomer;
             foreach (DataSetRegisterMap.DataTableRegisterMap.DataRowRegisterMap row in regmap.Rows)
             {
                 int regval;
                 if (Connected)
                 {
                     int device;
-                    if (row.Device == -1) device = (int)i2CAddressPrimary.Value; else device = row.Device;
+                    if (row.Device == -1) device = i2CAddressPrimary.Value; else device = row.Device;
                     int ctladdr = primaryControlRegister;
                     int ctldata = primaryCRValues[(int)RegisterControl.EMemorySelector.eReadFromEEPROM];
-                    if (i2CAddressSecondary.Visible && device == (int)i2CAddressSecondary.Value)
+                    if (i2CAddressSecondary.Visible && device == i2CAddressSecondary.Value)
                     {
                         ctladdr = secondaryControlRegister;
                         ctldata = secondaryCRValues[(int)RegisterControl.EMemorySelector.eReadFromEEPROM];
@@ -468,8 +468,7 @@ namespace USB2AnyControls
                 // field control writes its whole merged register, not its own field.
                 if (AutomaticUpdate)
                 {
-                    int baseDevice = i2CAddressPrimary.Value;
-                    int device = baseDevice;
+                    int device = i2CAddressPrimary.Value;
                     if (rc.Device != -1) device = rc.Device;
                     int err = usb2any.writeI2CRegister(device, rc.Address, i2cData.getDisplayValue(rc.Device, rc.Address));
                     if (err != 0)
