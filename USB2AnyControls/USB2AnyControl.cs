@@ -426,10 +426,10 @@ namespace USB2AnyControls
 
         public void writeAllToEEPROM()
         {
-            // Writes entry 2 of the primary control values to the primary device's control
-            // register. This needs at least three entries in primaryCRValues, and it ignores both
-            // the Connected flag and the secondary device.
-            int err = usb2any.writeI2CRegister(i2CAddressPrimary.Value, primaryControlRegister, primaryCRValues[2]);
+            // Writes the primary control value for eInitiateCopyDACtoEEPROM to the primary device's
+            // control register. This needs at least three entries in primaryCRValues, and it
+            // ignores both the Connected flag and the secondary device.
+            int err = usb2any.writeI2CRegister(i2CAddressPrimary.Value, primaryControlRegister, primaryCRValues[(int)RegisterControl.EMemorySelector.eInitiateCopyDACtoEEPROM]);
             if (err != 0)
             {
                 if (TiMode)
