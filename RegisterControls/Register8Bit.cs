@@ -95,14 +95,14 @@ namespace RegisterControls
         /// </summary>
         private void updateBitsRepresentation()
         {
-            int vALmod = value;
+            int shiftedValue = value;
 
             // Only bits 0 to 7 are examined. Any bits above 7 are not shown and stay in value.
             for (int i = 0; i < 8; i++)
             {
                 if (activeBits[i])
                 {
-                    setBitButton(register[i], vALmod & 1);
+                    setBitButton(register[i], shiftedValue & 1);
                 }
                 else
                 {
@@ -111,7 +111,7 @@ namespace RegisterControls
                             Value = Value - (int)Math.Pow(2, i);
                 }
                 // Shifting right puts bit i+1 at position 0 for the next pass.
-                vALmod = vALmod >> 1;
+                shiftedValue = shiftedValue >> 1;
 
             }
             textBoxValue.BackColor = Color.FromKnownColor(KnownColor.Window);

@@ -324,22 +324,22 @@ namespace USB2AnyControls {
 
         private void textBoxValue_KeyDown( object sender, KeyEventArgs e ) {
             if ( e.KeyCode == Keys.Enter ) {
-                int val = 0;
+                int numBase = 0;
                 switch ( comboBoxType.SelectedIndex ) {
                 case 0:
-                    val = 10;
+                    numBase = 10;
                     break;
                 case 1:
-                    val = 16;
+                    numBase = 16;
                     break;
                 case 2:
-                    val = 8;
+                    numBase = 8;
                     break;
                 }
                 // The value is assigned only after a parse to a 7-bit address, so other text leaves
                 // it unchanged; on success the text is not reformatted.
                 try {
-                    int address = Convert.ToInt32( textBoxValue.Text, val );
+                    int address = Convert.ToInt32( textBoxValue.Text, numBase );
                     if ( address < 0 || address > 127 )
                         throw new OverflowException();
                     value = address;
