@@ -82,26 +82,7 @@ namespace USB2AnyControls
                 // A device value of -1 in a control or map row means "use the primary address
                 // currently shown". The map itself stays keyed by -1, not by the resolved address.
                 if (sender.Device == -1) device = i2CAddressPrimary.Value; else device = sender.Device;
-                int ctladdr = primaryControlRegister;
-                // primaryCRValues is indexed by the memory selector's integer value, so this list
-                // needs an entry for every selector used. An empty list throws here on the first
-                // read.
-                int ctldata = primaryCRValues[(int)memory];
-                // A device counts as secondary only while the secondary address selector is
-                // visible and its address equals the resolved device. If both selectors hold the
-                // same address, the secondary control register and values win.
-                if (i2CAddressSecondary.Visible && device == i2CAddressSecondary.Value)
-                {
-                    ctladdr = secondaryControlRegister;
-                    ctldata = secondaryCRValues[(int)memory];
-                }
-
-                // The choice between ReadSpecial and Read follows the chosen device's control
-                // register: a device whose control register is -1 is read plainly.
-                if (ctladdr != -1)
-                    regval = ReadSpecial(device, sender.Address, ctladdr, ctldata);
-                else
-                    regval = Read(device, sender.Address);
+                regval = readFromDevice(device, sender.Address, memory);
                 i2cData.setDisplayValue(sender.Device, sender.Address, regval);
 
                 if (memory == RegisterControl.EMemorySelector.eReadFromDac)
@@ -120,6 +101,34 @@ namespace USB2AnyControls
             {
                 FireErrorMessageEvent("No connection to an USB2Any device");
             }
+        }
+
+        /// <summary>
+        /// Reads one register of the resolved device from the chosen memory, the one read path of
+        /// the Read buttons, readAllFromDAC and readAllFromEEPROM.
+        /// </summary>
+        private int readFromDevice(int device, int address, RegisterControl.EMemorySelector memory)
+        {
+            int ctladdr = primaryControlRegister;
+            // primaryCRValues is indexed by the memory selector's integer value, so this list
+            // needs an entry for every selector used. An empty list throws here on the first
+            // read.
+            int ctldata = primaryCRValues[(int)memory];
+            // A device counts as secondary only while the secondary address selector is
+            // visible and its address equals the resolved device. If both selectors hold the
+            // same address, the secondary control register and values win.
+            if (i2CAddressSecondary.Visible && device == i2CAddressSecondary.Value)
+            {
+                ctladdr = secondaryControlRegister;
+                ctldata = secondaryCRValues[(int)memory];
+            }
+
+            // The choice between ReadSpecial and Read follows the chosen device's control
+            // register: a device whose control register is -1 is read plainly.
+            if (ctladdr != -1)
+                return ReadSpecial(device, address, ctladdr, ctldata);
+            else
+                return Read(device, address);
         }
 
         void registerControl_SetDataToHardware(RegisterControl sender)
@@ -321,17 +330,7 @@ namespace USB2AnyControls
                 {
                     int device;
                     if (row.Device == -1) device = i2CAddressPrimary.Value; else device = row.Device;
-                    int ctladdr = primaryControlRegister;
-                    int ctldata = primaryCRValues[(int)RegisterControl.EMemorySelector.eReadFromDac];
-                    if (i2CAddressSecondary.Visible && device == i2CAddressSecondary.Value)
-                    {
-                        ctladdr = secondaryControlRegister;
-                        ctldata = secondaryCRValues[(int)RegisterControl.EMemorySelector.eReadFromDac];
-                    }
-                    if (ctladdr != -1)
-                        regval = ReadSpecial(device, row.Address, ctladdr, ctldata);
-                    else
-                        regval = Read(device, row.Address);
+                    regval = readFromDevice(device, row.Address, RegisterControl.EMemorySelector.eReadFromDac);
                 }
                 else
                 {
@@ -397,17 +396,7 @@ namespace USB2AnyControls
                 {
                     int device;
                     if (row.Device == -1) device = i2CAddressPrimary.Value; else device = row.Device;
-                    int ctladdr = primaryControlRegister;
-                    int ctldata = primaryCRValues[(int)RegisterControl.EMemorySelector.eReadFromEEPROM];
-                    if (i2CAddressSecondary.Visible && device == i2CAddressSecondary.Value)
-                    {
-                        ctladdr = secondaryControlRegister;
-                        ctldata = secondaryCRValues[(int)RegisterControl.EMemorySelector.eReadFromEEPROM];
-                    }
-                    if (ctladdr != -1)
-                        regval = ReadSpecial(device, row.Address, ctladdr, ctldata);
-                    else
-                        regval = Read(device, row.Address);
+                    regval = readFromDevice(device, row.Address, RegisterControl.EMemorySelector.eReadFromEEPROM);
                 }
                 else
                 {
